@@ -20,8 +20,8 @@ public class StartPoint : MonoBehaviour
     }
     void Update()
     {
-        // Fires once, when the front, back and right flags are set and None is not.
-        if (!Directions[(int)directions.None] && Directions[(int)directions.Front] && Directions[(int)directions.Back] && Directions[(int)directions.Right] && Directions[(int)directions.Right] && !Triggered)
+        // Fires once, when the front, back, right and left flags are set and None is not.
+        if (!Directions[(int)directions.None] && Directions[(int)directions.Front] && Directions[(int)directions.Back] && Directions[(int)directions.Right] && Directions[(int)directions.Left] && !Triggered)
         {
             // Advances the stored ramp counter, so each run uses the next ramp.
             rampCount = StaticVariables.ReturnRampNo();
