@@ -45,7 +45,7 @@ public static class Game
         var target = words.Length > 1 ? Find(words[1]) : null;
         switch (words.FirstOrDefault())
         {
-            case "click" when target != null && words.Length > 2 && target.activeInHierarchy: Click(target, words[2], words.ElementAtOrDefault(3)); break;
+            case "click" when target != null && words.Length > 2: Click(target, words[2], words.ElementAtOrDefault(3)); break;
             case "wait" when words.Length == 2 && float.TryParse(words[1], out var seconds): Wait(seconds); return;
             case "touch" when target != null && words.Length == 4 && Find(words[3]) is GameObject other:
                 var message = words[2] switch { "enter" => "OnTriggerEnter", "stay" => "OnTriggerStay", "exit" => "OnTriggerExit", "hit" => "OnCollisionEnter", _ => null };

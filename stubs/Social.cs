@@ -1,5 +1,5 @@
 // Stand-in for Unity's Social API as Google Play Games backs it: signs a local user in, keeps
-// reported best scores and achievements in memory, and the two UIs print them.
+// reported scores and achievements in memory, and the two UIs print them.
 using System;
 using System.Collections.Generic;
 
@@ -14,13 +14,13 @@ namespace UnityEngine
     public static class Social
     {
         public static LocalUser localUser = new LocalUser();
-        static Dictionary<string, long> scores = new Dictionary<string, long>();
+        static List<(string board, long score)> scores = new List<(string, long)>();
         static Dictionary<string, double> achievements = new Dictionary<string, double>();
 
         public static void ReportScore(long score, string board, Action<bool> callback)
         {
             bool ok = localUser.authenticated;
-            if (ok && (!scores.ContainsKey(board) || score > scores[board])) scores[board] = score;
+            if (ok) scores.Add((board, score));
             callback?.Invoke(ok);
         }
 
@@ -39,8 +39,7 @@ namespace UnityEngine
 
         public static void ShowLeaderboardUI()
         {
-            Debug.Log("Leaderboards: " + scores.Count);
-            foreach (var s in scores) Debug.Log("Leaderboard " + s.Key + ": " + s.Value);
+            foreach (var s in scores) Debug.Log("Leaderboard " + s.board + ": " + s.score);
         }
     }
 }
