@@ -12,6 +12,5 @@ public class RCC_Camera : MonoBehaviour
 {
     public enum CameraMode { TPS, FPS, WHEEL, FIXED, CINEMATIC, TOP }
     public CameraMode cameraMode;
-    public int resets;
-    public void ResetCamera() { resets++; Debug.Log("Camera: " + cameraMode); }
+    public void ResetCamera() { Debug.Log("Camera: " + cameraMode); }
 }
