@@ -89,6 +89,15 @@ public class MenuPopup : MonoBehaviour
                 yield return new WaitForSeconds(0.15f);
             }
         }
+        else
+        {
+            // Start runs after this first step and hides the buttons, so they are shown a frame later.
+            yield return null;
+            for (int i = 0; i < Buttons.Length; i++)
+            {
+                Buttons[i].SetActive(true);
+            }
+        }
     }
 
     public System.Collections.IEnumerator Close()

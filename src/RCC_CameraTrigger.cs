@@ -19,6 +19,7 @@ public class RCC_CameraTrigger : MonoBehaviour {
             StartCoroutine(CamChange());
             GetComponent<BoxCollider>().enabled = false;
             SlowMotionOn = true;
+            Time.timeScale = 0.4f;
         }
     }
     /// <summary>
@@ -44,9 +45,8 @@ public class RCC_CameraTrigger : MonoBehaviour {
     {
         if (SlowMotionOn)
         {
-            // The start value is always 0.4, so the result depends only on deltaTime: about 0.5 at
-            // 60 fps, and it reaches 0.9 once deltaTime is about 0.083 s.
-            Time.timeScale = Mathf.Lerp(0.4f, 1f, Time.deltaTime * 10);
+            // Eases from the 0.4 set on entry back towards 1. Scaled deltaTime keeps a pause at 0.
+            Time.timeScale = Mathf.Lerp(Time.timeScale, 1f, Time.deltaTime * 10);
             if(Time.timeScale >= 0.9f)
             {
                 Time.timeScale = 1;

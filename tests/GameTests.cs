@@ -68,6 +68,9 @@ public class MenuTests : GameRun
         Assert.True(Active("MenuPage.Buttons1"));
         Assert.True(Active("SelectModePopup.Buttons5"));
         Assert.False(Active("ShopPage"));
+        // Reloaded after the intro has played, the menu shows its buttons at once.
+        Do("click RatePopup Open", "click RatePopup Close", "wait 0.1");
+        Assert.True(Active("MenuPage.Buttons1"));
     }
 
     [Fact]
@@ -334,6 +337,8 @@ public class StuntTests : GameRun
         Assert.Equal(RCC_Camera.CameraMode.CINEMATIC, camera.cameraMode);
         Assert.True(Time.timeScale < 0.9f);
         Assert.False(Host.Touch(Find("CameraTrigger"), "OnTriggerEnter", Find("PlayerCar2")));
+        Do("wait 1");
+        Assert.Equal(1f, Time.timeScale);
         Do("wait 10");
         Assert.Equal(RCC_Camera.CameraMode.TPS, camera.cameraMode);
         Assert.True(Logged("Camera: CINEMATIC\nCamera: TOP\nCamera: FIXED\nCamera: TPS".Replace("\n", Environment.NewLine)));
