@@ -9,22 +9,22 @@ public class MenuPopup : MonoBehaviour
     public GameObject[] Buttons;
     public Image Title;
     public Image ButtonsPatch;
-    Vector3[] defualtButttonScales;
-    Vector3[] defualtPosition;
+    Vector3[] defaultButtonScales;
+    Vector3[] defaultPositions;
     public RectTransform BGPanal;
 
     void Start()
     {
         // Stores the starting scale and position of each button so that Close can put the buttons
         // back.
-        defualtButttonScales = new Vector3[Buttons.Length];
-        defualtPosition = new Vector3[Buttons.Length];
+        defaultButtonScales = new Vector3[Buttons.Length];
+        defaultPositions = new Vector3[Buttons.Length];
 
         for (int i = 0; i < Buttons.Length; i++)
         {
-            defualtButttonScales[i] = Buttons[i].transform.localScale;
+            defaultButtonScales[i] = Buttons[i].transform.localScale;
             Buttons[i].SetActive(false);
-            defualtPosition[i] = Buttons[i].transform.localPosition;
+            defaultPositions[i] = Buttons[i].transform.localPosition;
         }
     }
     public void OnEnable()
@@ -116,7 +116,7 @@ public class MenuPopup : MonoBehaviour
         //Reseting Positions After Closing
         for (int i = 0; i < Buttons.Length; i++)
         {
-            Buttons[i].transform.localPosition = defualtPosition[i];
+            Buttons[i].transform.localPosition = defaultPositions[i];
         }
     }
 }
