@@ -99,7 +99,7 @@ public class PlayerCanvas : MonoBehaviour
     /// <summary>
     /// Only reports whether a network interface is reachable, not whether a request would succeed.
     /// </summary>
-    bool CheckInternetReachbility()
+    bool CheckInternetReachability()
     {
         if (Application.internetReachability == NetworkReachability.ReachableViaLocalAreaNetwork || Application.internetReachability == NetworkReachability.ReachableViaCarrierDataNetwork)
         { return true; }
@@ -109,22 +109,22 @@ public class PlayerCanvas : MonoBehaviour
     {
         // The unlock runs on a fixed 2 s timer by method name, so renaming
         // SocialButtonUnlockSuccess breaks it.
-        if (CheckInternetReachbility()) { FacebookHandler.Instance.Share(); Invoke("SocialButtonUnlockSuccess", 2f); }
+        if (CheckInternetReachability()) { FacebookHandler.Instance.Share(); Invoke("SocialButtonUnlockSuccess", 2f); }
         else { AdsManager.Instance.ShowToast("No Internet Connection"); }
     }
     public void WhatsappShareToUnlock()
     {
-        if (CheckInternetReachbility()) { CaltaVoLibHandler.Instance.WhatsAppShare(""); Invoke("SocialButtonUnlockSuccess", 2f); }
+        if (CheckInternetReachability()) { CaltaVoLibHandler.Instance.WhatsAppShare(""); Invoke("SocialButtonUnlockSuccess", 2f); }
         else { AdsManager.Instance.ShowToast("No Internet Connection"); }
     }
     public void TwitterShareToUnlock()
     {
-        if (CheckInternetReachbility()) { CaltaVoLibHandler.Instance.TwitterShare(""); Invoke("SocialButtonUnlockSuccess", 2f); }
+        if (CheckInternetReachability()) { CaltaVoLibHandler.Instance.TwitterShare(""); Invoke("SocialButtonUnlockSuccess", 2f); }
         else { AdsManager.Instance.ShowToast("No Internet Connection"); }
     }
     public void InstagramShareToUnlock()
     {
-        if (CheckInternetReachbility()) { Application.OpenURL("https://www.instagram.com/samplegamestudio/"); Invoke("SocialButtonUnlockSuccess", 2f); }
+        if (CheckInternetReachability()) { Application.OpenURL("https://www.instagram.com/samplegamestudio/"); Invoke("SocialButtonUnlockSuccess", 2f); }
         else { AdsManager.Instance.ShowToast("No Internet Connection"); }
     }
     /// <summary>
