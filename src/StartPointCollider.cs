@@ -7,24 +7,24 @@ public class StartPointCollider : MonoBehaviour {
     /// searches this object.
     /// </summary>
     public StartPoint.directions  Directions;
-    StartPoint Sp;
+    StartPoint startPoint;
     void Start()
     {
-        Sp = transform.GetComponentInParent<StartPoint>();
+        startPoint = transform.GetComponentInParent<StartPoint>();
     }
     private void OnTriggerStay(Collider other)
     {
         // Checks the root's tag so that any collider on the car counts.
         if (other.transform.root.tag == "Player")
         {
-            Sp.Directions[(int)Directions] = true;
+            startPoint.Directions[(int)Directions] = true;
         }
     }
     private void OnTriggerExit(Collider other)
     {
         if (other.transform.root.tag == "Player")
         {
-            Sp.Directions[(int)Directions] = false;
+            startPoint.Directions[(int)Directions] = false;
         }
     }
 }
