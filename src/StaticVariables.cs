@@ -28,7 +28,7 @@ public class StaticVariables : MonoBehaviour {
     public static int SelectedVehicle = 1;
     public static int DiscountCount = 0;
     public static bool LevelFailOrLevelComplete = false;
-    static int TmCount = 0;
+    static int _themeCount = 0;
     public static bool LoadSameTheme = true;
     static int _rampCount = 0;
 
@@ -38,15 +38,15 @@ public class StaticVariables : MonoBehaviour {
     /// </summary>
     public static bool IsAllVehiclesUnlocked()
     {
-        int tempTotal = 0;
+        int unlockedCount = 0;
         for (int i = 0; i < VehicleUnlockSystem.Length; i++)
         {
             if (PlayerPrefs.GetInt(VehicleUnlockSystem[i]) == 1)
             {
-                tempTotal++;
+                unlockedCount++;
             }
         }
-        if (tempTotal >= VehicleUnlockSystem.Length) { return true; }
+        if (unlockedCount >= VehicleUnlockSystem.Length) { return true; }
         else { return false; }
     }
 
@@ -56,21 +56,21 @@ public class StaticVariables : MonoBehaviour {
     /// </summary>
     public static int ReturnThemeNo()
     {
-        TmCount = PlayerPrefs.GetInt(ThemeCount);
+        _themeCount = PlayerPrefs.GetInt(ThemeCount);
         if (!PlayerPrefs.HasKey(ThemeCount))
         {
             PlayerPrefs.SetInt(ThemeCount, 0);
         }
-        else if (TmCount >= 2)
+        else if (_themeCount >= 2)
         {
-            TmCount = 0;
+            _themeCount = 0;
         }
         else
         {
-            TmCount++;
+            _themeCount++;
         }
-        PlayerPrefs.SetInt(ThemeCount, TmCount);
-        return TmCount;
+        PlayerPrefs.SetInt(ThemeCount, _themeCount);
+        return _themeCount;
     }
     /// <summary>
     /// Same cycle over the ramp count: with 3 ramps it returns 0, 1, 2, 0. Requires
