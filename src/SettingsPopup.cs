@@ -44,12 +44,12 @@ public class SettingsPopup : MonoBehaviour {
     /// </summary>
     public void SoundButton()
     {
-        int returnValue = PlayerPrefs.GetInt(StaticVariables.SoundStatus);
-        if (returnValue == 1)
-            returnValue = 0;
+        int soundStatus = PlayerPrefs.GetInt(StaticVariables.SoundStatus);
+        if (soundStatus == 1)
+            soundStatus = 0;
         else
-            returnValue = 1;
-        PlayerPrefs.SetInt(StaticVariables.SoundStatus, returnValue);
+            soundStatus = 1;
+        PlayerPrefs.SetInt(StaticVariables.SoundStatus, soundStatus);
         // Applies the mute immediately only when a SoundController exists; otherwise just the
         // stored value and the icon change.
         if (SoundController.Instance)
@@ -59,8 +59,7 @@ public class SettingsPopup : MonoBehaviour {
     public void CheckSoundImage()
     {
         // Sprite 0 means on and sprite 1 means off, so SoundSprites needs at least two entries.
-        int returnValue = PlayerPrefs.GetInt(StaticVariables.SoundStatus);
-        if (returnValue == 1)
+        if (PlayerPrefs.GetInt(StaticVariables.SoundStatus) == 1)
         {
             SoundImage.sprite = SoundSprites[0];
             SoundText.text = "SOUND ON";

@@ -25,7 +25,7 @@ public class SoundController : MonoBehaviour
     /// Only 0 and 1 appear, with equal counts, so PlayLevelCompleteSound picks one of the first two
     /// clips with even odds. LevelCompleteClips needs at least two entries.
     /// </summary>
-    private int[] number = new int[] { 0, 1, 0, 1, 0, 1, 0, 1, 0 , 1};
+    private int[] levelCompleteClipIndices = new int[] { 0, 1, 0, 1, 0, 1, 0, 1, 0 , 1};
     void Start()
     {
         // On first launch, sound defaults to on.
@@ -40,10 +40,9 @@ public class SoundController : MonoBehaviour
     }
     public void CheckForMute()
     {
-        int returnValue = PlayerPrefs.GetInt(StaticVariables.SoundStatus);
         // Pausing AudioListener silences all audio in the game, not only this controller's
         // sources.
-        if (returnValue == 1)
+        if (PlayerPrefs.GetInt(StaticVariables.SoundStatus) == 1)
             AudioListener.pause = false;
         else
             AudioListener.pause = true;
@@ -55,8 +54,7 @@ public class SoundController : MonoBehaviour
     public void PlayLevelCompleteSound()
     {
         BGSource.Stop();
-        int temp = number[Random.Range(0, number.Length)];
-        BGSource.clip = LevelCompleteClips[temp];
+        BGSource.clip = LevelCompleteClips[levelCompleteClipIndices[Random.Range(0, levelCompleteClipIndices.Length)]];
         // Loop is turned off so the jingle plays once; background music is not restarted here.
         BGSource.loop = false;
         BGSource.Play();
