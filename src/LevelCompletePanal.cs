@@ -154,19 +154,16 @@ public class LevelCompletePanal : MonoBehaviour
 
     //*************  Coroutines  ****************//
 
-    IEnumerator AnimateGivenText(Text textComp, string text, float wordDelay, float Delay)
+    IEnumerator AnimateGivenText(Text textComp, string text, float letterDelay, float Delay)
     {
         yield return new WaitForSeconds(Delay);
 
-        char[] newChar = new char[text.Length];
-        newChar = text.ToCharArray();
-
         textComp.text = string.Empty;
 
-        for (int i = 0; i < newChar.Length; i++)
+        for (int i = 0; i < text.Length; i++)
         {
-            textComp.text = textComp.text + newChar[i];
-            yield return new WaitForSeconds(wordDelay);
+            textComp.text = textComp.text + text[i];
+            yield return new WaitForSeconds(letterDelay);
         }
     }
 
