@@ -54,13 +54,13 @@ public class PlayerCanvas : MonoBehaviour
     {
         if (purchasewithCoins)
         {
-            int tempGameCoins = PlayerPrefs.GetInt(StaticVariables.GameCoins);
+            int gameCoins = PlayerPrefs.GetInt(StaticVariables.GameCoins);
             // An equal balance is enough: 1000 coins buys a 1000-cost car and leaves 0.
-            if (StaticVariables.VehicleCosts[CurrentVehicle] <= tempGameCoins)
+            if (StaticVariables.VehicleCosts[CurrentVehicle] <= gameCoins)
             {
-                tempGameCoins -= StaticVariables.VehicleCosts[CurrentVehicle];
+                gameCoins -= StaticVariables.VehicleCosts[CurrentVehicle];
                 PlayerPrefs.SetInt(StaticVariables.VehicleUnlockSystem[CurrentVehicle], 1);
-                PlayerPrefs.SetInt(StaticVariables.GameCoins, tempGameCoins);
+                PlayerPrefs.SetInt(StaticVariables.GameCoins, gameCoins);
                 BuyButton.SetActive(false);
             }
             else
